@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OriginalFont : NObject
+{
+    protected string resource_path;
+
+    public virtual void LoadData()
+    {
+    }
+}
