@@ -846,4 +846,5 @@ public class QuizGame : MainSceneBase
 	}
 
 	public delegate void ActiveScene();
+	public enum SCENE { WAIT, SELECTING, RESULT, RESULT_EFFECTING, TOTAL_RESULT, }
 }

@@ -27,6 +27,18 @@ public class QuizGameDefine
 	public const uint QuizTextMaxLength = 90u;
 
 	public const uint SelectorMaxLength = 15u;
+
+	public const uint QUIZ_NUM_MAX = 5u;
+	public const uint TWO_SELECT_NUM = 2u;
+	public const uint FOUR_SELECT_NUM = 4u;
+
+	// スキルの効果番号（SkillType、GameDefine.SKILL_IDと同じ）
+	public const uint SKILL_1_TIME_SCALE = 1u;
+	public const uint SKILL_2_TIME_SCALE = 2u;
+	public const uint SKILL_3_SELECT_CUT = 3u;
+	public const uint SKILL_4_SELECT_CUT = 4u;
+	public const uint SKILL_5_RE_QUIZ = 5u;
+	public const uint SKILL_6_FEV = 6u;
 	
 	public static uint GetLimitTimeByDifficult(uint difficult){
 		return difficult_limit_time_tbl[difficult];

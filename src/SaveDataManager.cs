@@ -127,7 +127,7 @@ public class SaveDataManager
     /// <summary>
     /// Round trip through the file: reads the slot, resets it, writes everything back.
     /// </summary>
-    public static void SetDefaultData(uint slot_num)
+    public static void SetDefaultData(uint slot_num = DEFAULT_SLOT_NUM)
     {
         SaveDataSlot save_data = LoadSaveDataSlot(slot_num);
         save_data.SetDefaultData();

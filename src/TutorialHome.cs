@@ -39,7 +39,7 @@ public class TutorialHome : MainSceneBase
         SceneAssetLoad("SCENE_HOME");
 	
         this.controller = new HomeController();
-        CharacterController.Info info = this.controller.GetCharacterInfo();
+        CharacterInfo info = this.controller.GetCharacterInfo();
         SetAndLoadCharacterAsset("CHARACTER_ROOT", info.id, "adventure/");
 
         this.ObjectAction = new ObjectActionFunc[3];

@@ -387,8 +387,8 @@ public class TutorialQuizGame : MainSceneBase
 			}
 		}
 
-		TwoSelector.FadeInAnimation( 1.0f );
-		FourSelector.SlideInAnimation( 0.0f );
+		TwoSelector.FadeInAnimation( 1.0f, 1.0f );
+		FourSelector.SlideInAnimation( 0.0f, 0.75f );
 
 		timerBar.UpdateAddAnimation( 1.0f, 10 );
 
@@ -449,7 +449,7 @@ public class TutorialQuizGame : MainSceneBase
 		if( GameDefine.FrameToSecond( controller.limit_time - controller.limit_timer ) < 0.0f )
 		{
 			user_sel_info.SetSellectedObjectName( "time_over" );
-			controller.crt_sceane = (uint)ACTIVE_SCENE.RESULT;
+			controller.crt_sceane = (byte)ACTIVE_SCENE.RESULT;
 			// Closes any open skill dialog. Otherwise it would stay up into the result, where the
 			// buttons are not checked.
 			dialog.SetEnable( false );
@@ -600,7 +600,7 @@ public class TutorialQuizGame : MainSceneBase
 		// ゲームが終了したか確認
 		if( controller.IsGameEnd() )
 		{
-			controller.crt_sceane = (uint)ACTIVE_SCENE.TOTAL_RESULT;
+			controller.crt_sceane = (byte)ACTIVE_SCENE.TOTAL_RESULT;
 
 			// チュートリアルのお知らせ追加
 			TutorialManager.AddGameResultTutorial();
@@ -608,7 +608,7 @@ public class TutorialQuizGame : MainSceneBase
 		else
 		{
 			UpdateNextQuiz();
-			controller.crt_sceane = (uint)ACTIVE_SCENE.WAIT;
+			controller.crt_sceane = (byte)ACTIVE_SCENE.WAIT;
 		}
 
 		// クイズの表示リセット
@@ -630,7 +630,7 @@ public class TutorialQuizGame : MainSceneBase
 		timerBar.SetColor( Color.white );
 
 		// キャラクターの位置と表情を初期化
-		character.ChangeFace( true );
+		character.ChangeFace( true, 0 );
 		character.ChangeEmoIcon( (uint)CharacterEmoIcon.EMO_ICON_NONE );
 		character.InitPosition();
 

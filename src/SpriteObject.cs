@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// スプライトを持つオブジェクトの基底クラス（Fairyなど）
+/// </summary>
+public class SpriteObject : MonoBehaviour
+{
+}

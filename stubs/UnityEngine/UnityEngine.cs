@@ -1,0 +1,1 @@
+// Stands in for the Unity engine (UnityEngine.dll): see the header of each file in this folder.
