@@ -68,7 +68,9 @@ namespace UnityEngine
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
 					if (req != null && GetComponent(req) == null) AddComponent(req);
-			Component c = (Component)Activator.CreateInstance(type, true);
+			// Unity makes components without calling a constructor with arguments
+			Component c = (Component)(type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type));
 			c.go = this;
 			components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
