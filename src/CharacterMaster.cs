@@ -108,9 +108,8 @@ public class CharacterMaster
         {
             Debug.Log("GetCharacterMessageRandomById:指定したIDが0以下でした");
         }
-        // Indexes the array by id itself, not by searching for a matching id. The other lookups
-        // match on the id field instead.
-        return m_character[id].GetMessageRandom();
+        // Ids start at 1 and the master holds them in order, so id 1 is index 0.
+        return m_character[id - 1].GetMessageRandom();
     }
 
     //キャラメッセージをヘルプ画面から取得するメソッドのキャラID指定版

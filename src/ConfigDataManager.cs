@@ -115,7 +115,7 @@ public class ConfigDataManager
     /// <summary>
     /// Despite the name, only the tutorial flag is changed; other stored values are kept.
     /// </summary>
-    public static void SetDefaultData(bool is_play_tutorial = false)
+    public static void SetDefaultData(bool is_play_tutorial)
     {
         ConfigData config_data = Load();
 		config_data.is_play_tutorial = is_play_tutorial;

@@ -105,7 +105,7 @@ public class DebugScene : MainSceneBase
 
     void ResetGameData()
     {
-        ConfigDataManager.SetDefaultData();
+        ConfigDataManager.SetDefaultData(true);
         SaveDataManager.SetDefaultData();
     }
 

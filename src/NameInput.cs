@@ -63,7 +63,7 @@ public class NameInput : MonoBehaviour {
 				
 				   // Both buttons always work on the original asset bytes, so repeated presses
 				   // never chain encryption or decryption.
-				   TextureDecrypt(encryptData);
+				   TextureDecrypt((byte[])encryptData.Clone());
 				
 			}
 			

@@ -1,8 +1,8 @@
 // Stands in for the Unity player: `mono Player.exe <FirstScene> [descriptionFolder]`.
 // Builds each scene from <Scene>.txt in the folder (if there), makes sure the object tagged GameController
 // holds GameManager, runs frames at 60 per second of game time and reads commands on standard input:
-// frames N | tap NAME (press, release: 2 frames) | hold NAME (press: 1 frame) | release (1 frame)
-// | click LABEL (a GUI button: 1 frame) | show (the screen as text) | quit.
+// frames N | load SCENE (2 frames) | screen WxH (the device's screen size) | tap NAME (press, release: 2 frames)
+// | hold NAME (press: 1 frame) | release (1 frame) | click LABEL (a GUI button: 1 frame) | show (the screen as text) | quit.
 using System;
 using System.IO;
 using System.Text;
@@ -26,6 +26,8 @@ public static class Player
 			try { if (!Command(w[0], arg)) break; }
 			catch (Exception e) { Console.WriteLine("[player] " + line + ": " + e.Message); }
 		}
+		// Quitting destroys the scene's objects (their OnDestroy runs), as the Unity player does.
+		foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
 		return 0;
 	}
 
@@ -36,6 +38,8 @@ public static class Player
 			case "": break;
 			case "quit": return false;
 			case "frames": Host.Frames(int.Parse(arg)); break;
+			case "load": Application.LoadLevel(arg); Host.Frames(2); break;
+			case "screen": string[] wh = arg.Split('x'); Screen.SetResolution(int.Parse(wh[0]), int.Parse(wh[1]), true, 60); break;
 			case "tap": Found(Host.Tap(arg), arg); Host.Frames(2); break;
 			case "hold": Found(Host.Hold(arg), arg); Host.Frames(1); break;
 			case "release": Host.Release(); Host.Frames(1); break;

@@ -67,15 +67,17 @@ namespace UnityEngine
 		}
 	}
 
-	// No sound: the source only keeps its settings.
+	// No sound: the source keeps its settings and prints what it plays.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public void Play() { }
+		// What would be heard is printed: "[sound] name" (" loop" for a looping clip)
+		public void Play() { Heard(clip, loop); }
 		public void Stop() { }
-		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip) { Heard(clip, false); }
+		static void Heard(AudioClip c, bool loop) { lock (typeof(Debug)) System.Console.Out.WriteLine("[sound] " + (c == null ? "null" : c.name) + (loop ? " loop" : "")); }
 	}
 
 	public class Collider2D : Behaviour { }

@@ -95,6 +95,7 @@ namespace UnityEngine
 	{
 		readonly byte[] data;
 		internal TextAsset(byte[] data) { this.data = data; }
+		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text)) { }
 		public byte[] bytes { get { return (byte[])data.Clone(); } }
 		public string text
 		{
