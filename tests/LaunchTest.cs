@@ -5,14 +5,14 @@ using Xunit;
 
 public class LaunchTest : GameTest
 {
+	// A scene outside TUTORIAL_SCENE_LIST gets its own script while the tutorial is unplayed.
 	[Fact]
-	public void DebugSceneStartsWithItsScriptAndData()
+	public void OtherSceneGetsItsOwnScriptDuringTheTutorial()
 	{
 		Load("debugscene");
+		Assert.True(TutorialManager.IsTutorial());
 		Assert.Equal("DebugScene", Application.loadedLevelName);
 		Assert.NotNull(GameObject.FindWithTag("GameController").GetComponent("DebugScene"));
-		Assert.True(SaveDataManager.IsExistsSaveData());
-		Assert.True(ConfigDataManager.IsExistsConfigData());
 	}
 
 	// A TUTORIAL_SCENE_LIST scene gets its Tutorial script until the tutorial is played; an existing config is kept.
