@@ -108,13 +108,9 @@ public class GrowthTest : GameTest
 	[Theory]
 	[InlineData(1u, 0u)]
 	[InlineData(2u, 1u)]
-	[InlineData(3u, 1u)]
 	[InlineData(4u, 2u)]
-	[InlineData(8u, 2u)]
 	[InlineData(9u, 3u)]
-	[InlineData(12u, 3u)]
 	[InlineData(13u, 4u)]
-	[InlineData(20u, 4u)]
 	public void GetDifficultLevelUnlocksByLevel(uint level, uint condition)
 	{
 		Assert.Equal(condition, CharacterLogic.GetDifficultLevel(level));

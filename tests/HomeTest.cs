@@ -40,7 +40,10 @@ public class HomeTest : GameTest
 		Assert.NotEqual(before, Shown(animated));
 		Assert.Equal(CharacterMaster.GetCharacterHelpMessage(3, message), Text("help_text"));
 		Assert.Null(GameController.NextSceneName);
-		Tap(obj, 130);
+		Tap(obj);
+		// the book's change waits for its select animation (about 118 frames); the others change at once
+		Assert.Equal(scene == "QuizSelect" ? null : scene, GameController.NextSceneName);
+		Host.Frames(128);
 		Assert.Equal(scene, GameController.NextSceneName);
 	}
 

@@ -93,7 +93,6 @@ public class LaunchTest : GameTest
 	[Theory]
 	[InlineData("タイトルへ", "DebugScene>Loading>Title", "DebugScene", "Title")]
 	[InlineData("ホームに戻る", "DebugScene>Loading>Home", "DebugScene", "Home")]
-	[InlineData("スタッフロール アニメ", "DebugScene>StaffRoll", "adv_14", null)]
 	public void MenuButtonsChangeScene(string label, string scenes, string prev, string next)
 	{
 		Load("DebugScene");

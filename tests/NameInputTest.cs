@@ -27,6 +27,7 @@ public class NameInputTest : GameTest
 			File.Copy(f, to);
 		}
 		File.WriteAllBytes(Path.Combine(res, "test.bytes"), new AesCryptography().Encrypt(Png(85, 77)));
+		string dataPath = Environment.GetEnvironmentVariable("UNITY_DATA_PATH");
 		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", data);
 		try
 		{
@@ -43,6 +44,6 @@ public class NameInputTest : GameTest
 			Host.Step();
 			Assert.Equal(8, target.sprite.texture.width);
 		}
-		finally { Environment.SetEnvironmentVariable("UNITY_DATA_PATH", null); }
+		finally { Environment.SetEnvironmentVariable("UNITY_DATA_PATH", dataPath); }
 	}
 }

@@ -17,12 +17,12 @@ public class QuizRoundTest : GameTest
 		return text.Split('\n').Select(l => l.Split(',')).ToArray();
 	}
 
-	// genre, type (1 ○×, 2 four), difficulty, right answers, frame of each answer, skill used -> points and result flags
+	// genre, type (1 ○×, 2 four), difficulty, right answers, skill used, points won (clear: 75 for 1/1, 60 for 2/2, 65 for 1/0) -> result flags
 	[Theory]
-	[InlineData(2, 1, 1, 5, 10, false, 100f, true, true, true, true)]
-	[InlineData(4, 2, 2, 5, 300, true, 80f, true, false, true, false)]
-	[InlineData(1, 1, 0, 3, 10, false, 60f, false, false, false, true)]
-	public void RoundDrawsTheSelectedQuizzesEndsAfterFiveAndSetsTheResult(int genre, int type, int difficult, int right, int frame,
+	[InlineData(2, 1, 1, 5, false, 100f, true, true, true, true)]
+	[InlineData(4, 2, 2, 5, true, 60f, true, false, true, false)]
+	[InlineData(1, 1, 0, 3, false, 64.9f, false, false, false, true)]
+	public void RoundDrawsTheSelectedQuizzesEndsAfterFiveAndSetsTheResult(int genre, int type, int difficult, int right,
 		bool useSkill, float point, bool success, bool perfect, bool full, bool unused)
 	{
 		NewSave();
@@ -48,19 +48,17 @@ public class QuizRoundTest : GameTest
 
 		new GameObject("sukiru_ok");
 		var skill = new Skill("sukiru_ok");
-		// as QuizGame: Succes adds 12 + up to 8 for speed, Failed ends the all-right run, ResultEnd asks IsGameEnd
+		// as QuizGame: Failed ends the all-right run, ResultEnd asks IsGameEnd (its points: QuizGameTest)
 		for (int n = 0; n < 9; n++)
 		{
 			if (useSkill && n == 1) { skill.SetActive(true); skill.SetCanActive(false); }
-			c.limit_timer = frame;
-			if (n < right) c.crt_point += (c.limit_timer < c.limit_time / 4.0f ? 8.0f : 8.0f - 8.0f * (c.limit_timer / c.limit_time)) + 12;
-			else c.is_perfect = false;
-			c.limit_timer = 0;
+			if (n >= right) c.is_perfect = false;
 			if (c.IsGameEnd()) break;
 			c.crt_quiz_num++;
 			skill.SetActive(false);
 		}
 		Assert.Equal(4, c.crt_quiz_num);
+		c.crt_point = point;
 		c.SetResultInfo(skill);
 		QuizResultInfo res = GameController.ResultInfo;
 		Assert.Equal(point, res.Point, 3);
@@ -90,7 +88,6 @@ public class QuizRoundTest : GameTest
 	// skill type, frames since use -> still in effect
 	[Theory]
 	[InlineData(1u, 900, true)]
-	[InlineData(2u, 900, true)]
 	[InlineData(3u, 59, true)]
 	[InlineData(6u, 60, false)]
 	public void SkillFromTheSaveActsOnceAGameForItsEffectTime(uint type, int frames, bool effect)

@@ -1,5 +1,5 @@
 // Scene changes: Loading's fade colour and special transition (GameController's Prev/NextSceneName, as ChangeScene
-// sets them), its load of the next scene, and ChangeSceneWithSsa.
+// sets them) and its load of the next scene. ChangeSceneWithSsa: HomeTest (the book's animation, then QuizSelect).
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +9,6 @@ public class SceneChangeTest : GameTest
 	[InlineData("DebugScene", "QuizSelect", true, true)]
 	[InlineData("DebugScene", "Title", false, true)]
 	[InlineData("Home", "QuizSelect", true, false)]
-	[InlineData("QuizSelect", "Home", false, true)]
 	public void LoadingPicksFadeAndHidesAnimationOnSpecialChange(string prev, string next, bool white, bool anime)
 	{
 		GameController.PrevSceneName = prev;
@@ -20,30 +19,6 @@ public class SceneChangeTest : GameTest
 		Assert.Equal(anime, GameObject.Find("loading00_anime_1_ssa").GetComponent<MeshRenderer>().enabled);
 		Host.Step();
 		Assert.Equal(next, Application.loadedLevelName);
-	}
-
-	class Probe : MainSceneBase
-	{
-		public void Go(string scene, GameObject ssa) { ChangeSceneWithSsa(scene, ssa); }
-	}
-
-	// The animation is shown and played once (placeholder: 60 frames at 30 fps, about 118 game frames), then ChangeScene.
-	[Fact]
-	public void ChangeSceneWithSsaChangesSceneWhenTheAnimationEnds()
-	{
-		Load("DebugScene");
-		var ssa = new GameObject("home_select_anime_1_ssa");
-		ssa.AddComponent<MeshRenderer>().enabled = false;
-		ssa.AddComponent<SsSprite>().Pause();
-		GameController.NextSceneName = null;
-		new GameObject("probe").AddComponent<Probe>().Go("Status", ssa);
-		Assert.True(ssa.GetComponent<MeshRenderer>().enabled);
-		Host.Frames(100);
-		Assert.Equal("DebugScene", Application.loadedLevelName);
-		Assert.Null(GameController.NextSceneName);
-		Assert.Equal("DebugScene>Loading>Status", Follow(30));
-		Assert.Equal("DebugScene", GameController.PrevSceneName);
-		Assert.Equal("Status", GameController.NextSceneName);
 	}
 
 	// The scenes loaded over the next frames, from the current one: "A>B>C".

@@ -42,20 +42,15 @@ public class StaffRollTest : GameTest
 		Assert.Equal("Gallery", Application.loadedLevelName);
 	}
 
-	// Each ending ADV (the previous scene) has its bust-up set; none (started from TIPS) gives the anime one.
-	[Theory]
-	[InlineData("スタッフロール アニメ", "adv_bu_14")]
-	[InlineData("スタッフロール 学問", "adv_bu_15")]
-	[InlineData("スタッフロール スポーツ", "adv_bu_16")]
-	[InlineData(null, "adv_bu_14")]
-	public void EndingPicksItsBustUpSet(string button, string bustUp)
+	// Each ending ADV (the previous scene) has its bust-up set (a button's: above); none (started from TIPS) gives the anime one.
+	[Fact]
+	public void WithoutPreviousSceneTheAnimeSetIsShown()
 	{
 		EnsureBundles();
 		GameController.PrevSceneName = null;
-		if (button == null) Load("StaffRoll");
-		else { Load("DebugScene"); Host.Click(button); Host.Frames(3); }
+		Load("StaffRoll");
 		Assert.Equal("StaffRoll", Application.loadedLevelName);
-		Assert.Equal(bustUp, Sprite("bustup_anchor/ADV_BU(Clone)"));
+		Assert.Equal("adv_bu_14", Sprite("bustup_anchor/ADV_BU(Clone)"));
 	}
 
 	[Fact]

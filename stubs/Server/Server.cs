@@ -2,15 +2,14 @@
 // one small HTTP server on 127.0.0.1. Paths are matched on their ending, so any prefix works.
 //   mono Server.exe --port N --bundles DIR --quizzes FILE --app-version V
 //   --port         port on 127.0.0.1 (default 8765)
-//   --bundles      folder of bundle folders: DIR/<Name>/ is served as <Name>.bytes; every file under it
-//                  is an asset named by its path relative to DIR/<Name>/ without extension ('/'-separated):
-//                  *.txt -> {"prefab": text}, others -> {"bytes": base64}; DIR/<Name>/VERSION (a number,
-//                  default 1) is the bundle's version, not an asset
+//   --bundles      folder of bundle folders: DIR/<Name>/ is served as <Name>.bytes (version 1); every file
+//                  under it is an asset named by its path relative to DIR/<Name>/ without extension
+//                  ('/'-separated): *.txt -> {"prefab": text}, others -> {"bytes": base64}
 //   --quizzes      JSON array of quizzes: [{"question": "...", "genre_name": "...", "answers": ["○", "×"]}, ...]
 //   --app-version  the latest app version answered to the app-version check (default 1.0.0, AppVersionManager.APP_VERSION:
 //                  a greater one makes the client ask for an update)
 // Endpoints:
-//   POST .../index.php      -> [{"Version": n, "AssetName": "<Name>.bytes"}, ...] (AssetBundleManager.VersionCheck)
+//   POST .../index.php      -> [{"Version": 1, "AssetName": "<Name>.bytes"}, ...] (AssetBundleManager.VersionCheck)
 //   GET  .../<Name>.bytes   -> {"<Name>": {"bytes": base64(AesCryptography.Encrypt(inner bundle JSON))}}
 //   GET  .../version.php    -> the app version string (AppVersionManager.CheckAppVersion)
 //   GET  .../api/get-quiz-type-only/.../count/N -> the first N quizzes of the quizzes file (DownLoadQuiz)
@@ -61,7 +60,7 @@ public static class Server
 		if (path.EndsWith("/index.php"))
 		{
 			var list = new JArray(Directory.GetDirectories(bundles).OrderBy(d => d, StringComparer.Ordinal)
-				.Select(d => new JObject { ["Version"] = Version(d), ["AssetName"] = Path.GetFileName(d) + ".bytes" }));
+				.Select(d => new JObject { ["Version"] = 1, ["AssetName"] = Path.GetFileName(d) + ".bytes" }));
 			return Send(ctx, 200, "application/json", Json(list));
 		}
 		if (path.EndsWith(".bytes"))
@@ -85,7 +84,7 @@ public static class Server
 		return Send(ctx, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
 	}
 
-	// The bundle's assets: every file under dir but VERSION, named by its relative path without extension.
+	// The bundle's assets: every file under dir, named by its relative path without extension.
 	static JObject Inner(string dir)
 	{
 		var assets = new JObject();
@@ -93,19 +92,12 @@ public static class Server
 		foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
 		{
 			string rel = file.Substring(root.Length).Replace(Path.DirectorySeparatorChar, '/');
-			if (rel == "VERSION") continue;
 			string name = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
 			assets[name] = Path.GetExtension(rel) == ".txt"
 				? new JObject { ["prefab"] = File.ReadAllText(file) }
 				: new JObject { ["bytes"] = Convert.ToBase64String(File.ReadAllBytes(file)) };
 		}
 		return assets;
-	}
-
-	static int Version(string dir)
-	{
-		string file = Path.Combine(dir, "VERSION");
-		return File.Exists(file) ? int.Parse(File.ReadAllText(file).Trim()) : 1;
 	}
 
 	static byte[] Json(JToken token) { return new UTF8Encoding(false).GetBytes(token.ToString(Formatting.None)); }

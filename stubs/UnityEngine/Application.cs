@@ -4,13 +4,8 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
 	public static class Application
 	{
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string loadedLevelName { get { return Host.loadedLevelName; } }
 
 		// The load happens at the start of the next frame; scene names are case-insensitive.

@@ -1,5 +1,5 @@
-// Stands in for Unity's coroutine machinery: YieldInstruction, Coroutine, WaitForSeconds,
-// WaitForEndOfFrame, WaitForFixedUpdate, AsyncOperation, and their scheduling each frame.
+// Stands in for Unity's coroutine machinery: YieldInstruction, Coroutine, WaitForSeconds, AsyncOperation,
+// and their scheduling each frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,16 +16,12 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool level;   // a scene load: done at the start of the next frame
 		public virtual bool isDone { get; internal set; }
 		public virtual float progress { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -33,16 +29,15 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> all = new List<Coroutine>();
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal bool done;
 		Coroutine waiter;      // the coroutine waiting for this one to end
 		object wait;
 		int frame;
 		float until;
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { owner = owner, routine = routine, method = method };
+			var c = new Coroutine { owner = owner, routine = routine };
 			all.Add(c);
 			c.Resume();
 			return c;
@@ -64,7 +59,7 @@ namespace UnityEngine
 			wait = routine.Current;
 			frame = Time.frameCount;
 			if (wait is WaitForSeconds) until = Time.time + ((WaitForSeconds)wait).seconds;
-			else if (wait is IEnumerator) wait = Start(owner, (IEnumerator)wait, null);
+			else if (wait is IEnumerator) wait = Start(owner, (IEnumerator)wait);
 			Coroutine child = wait as Coroutine;
 			if (child != null && !child.done) child.waiter = this;
 		}
@@ -78,10 +73,9 @@ namespace UnityEngine
 			if (w != null && all.Contains(w) && w.owner != null) w.Resume();
 		}
 
-		bool Ready(bool endOfFrame)
+		bool Ready()
 		{
-			if (wait is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame || frame >= Time.frameCount) return false;
+			if (frame >= Time.frameCount) return false;
 			if (wait is WaitForSeconds) return Time.time >= until;
 			if (wait is Coroutine) return ((Coroutine)wait).done;
 			PropertyInfo p = wait == null ? null : wait.GetType().GetProperty("isDone");
@@ -98,13 +92,13 @@ namespace UnityEngine
 		}
 
 		// Resumes every coroutine whose wait is over; those of destroyed behaviours end.
-		internal static void Run(bool endOfFrame)
+		internal static void Run()
 		{
 			foreach (Coroutine c in all.ToArray())
 			{
 				if (!all.Contains(c)) continue;
 				if (c.owner == null) { all.Remove(c); continue; }
-				if (c.Ready(endOfFrame)) c.Resume();
+				if (c.Ready()) c.Resume();
 			}
 		}
 	}

@@ -4,6 +4,7 @@
 // moves detached hierarchies into the scene, then runs Awake/OnEnable once all of them are in.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -17,7 +18,6 @@ namespace UnityEngine
 		readonly Transform tr;
 
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) : this(name, false)
@@ -38,8 +38,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeFlag; } internal set { activeFlag = value; } }
 		public bool activeInHierarchy { get { return activeFlag && (tr.parentT == null || tr.parentT.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -66,16 +64,23 @@ namespace UnityEngine
 				return null;
 			}
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && GetComponent(req) == null) AddComponent(req);
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			// Unity makes components without calling a constructor with arguments
-			Component c = (Component)(type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-				? Activator.CreateInstance(type, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type));
+			Component c = (Component)New(type);
 			c.go = this;
+			EmptyLists(c);
 			components.Add(c);
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && inScene && activeInHierarchy) Host.Activate(mb);
 			return c;
+		}
+		// Unity's serializer leaves no serialized array or List<T> of a script null.
+		static void EmptyLists(Component c)
+		{
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if ((f.FieldType.IsArray || IsList(f.FieldType)) && Serialized(f) && f.GetValue(c) == null)
+						f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(string className)
@@ -100,62 +105,19 @@ namespace UnityEngine
 			foreach (Component c in components) if (c.GetType().Name == type || c.GetType().FullName == type) return c;
 			return null;
 		}
-		public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
-		public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
-		public T GetComponentInChildren<T>() { T[] a = GetComponentsInChildren<T>(); return a.Length > 0 ? a[0] : default(T); }
-		public Component GetComponentInChildren(Type type) { Component[] a = GetComponentsInChildren(type, false); return a.Length > 0 ? a[0] : null; }
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			var l = new List<GameObject>();
-			if (includeInactive) Collect(l, false); else if (activeInHierarchy) Collect(l, true);
-			var r = new List<Component>();
-			foreach (GameObject g in l) r.AddRange(g.GetComponents(type));
-			return r.ToArray();
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = tr; t != null; t = t.parentT) { T c = t.gameObject.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		// Messages reach every MonoBehaviour of an active object, enabled or not (Unity's rule).
-		internal bool Deliver(string method, object value)
-		{
-			bool any = false;
-			if (!activeInHierarchy) return false;
-			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed && Host.Message((MonoBehaviour)c, method, value)) any = true;
-			return any;
-		}
-		static void NoReceiver(bool any, string method, SendMessageOptions o)
-		{
-			if (!any && o == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
-		}
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			NoReceiver(Deliver(methodName, value), methodName, options);
-		}
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
 			bool any = false;
-			foreach (GameObject g in ActiveTree()) any |= g.Deliver(methodName, parameter);
-			NoReceiver(any, methodName, options);
-		}
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			for (Transform t = tr; t != null; t = t.parentT) any |= t.gameObject.Deliver(methodName, value);
-			NoReceiver(any, methodName, options);
+			if (activeInHierarchy)
+				foreach (Component c in components.ToArray())
+					if (c is MonoBehaviour && !c.destroyed && Host.Message((MonoBehaviour)c, methodName, value)) any = true;
+			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		// Only active objects in the scene; "A/B" matches a B whose parent is A, "/A/B" from a root.

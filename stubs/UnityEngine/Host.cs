@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
-		internal class Invocation { public MonoBehaviour owner; public string method; public float due, rate; }
+		internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
 		internal static string pendingLevel, loadedLevelName = "";
 		internal static readonly List<AsyncOperation> levelOps = new List<AsyncOperation>();
 		internal static bool mouseDown, mouseUp, mouseHeld, inGUI;
@@ -28,11 +28,11 @@ namespace UnityEngine
 		static int defer;
 		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
 
-		// One frame: pending scene load, Start, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys.
+		// One frame: pending scene load, Start, Update, Invoke, coroutines, LateUpdate, OnGUI, destroys.
 		public static void Step()
 		{
 			if (pendingLevel != null) LoadLevelNow();
-			if (Time.frameCount > 0) { Time.time += Time.deltaTime; Time.unscaledTime += FrameTime; }
+			if (Time.frameCount > 0) Time.time += Time.deltaTime;
 			Time.frameCount++;
 			mouseDown = mouseUp = false;
 			if (pressQueued) { pressQueued = false; mouseDown = mouseHeld = true; }
@@ -45,17 +45,16 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToArray())
 			{
 				if (i.due > Time.time || !invokes.Contains(i)) continue;
-				if (i.owner == null) { invokes.Remove(i); continue; }
-				if (i.rate > 0) i.due += i.rate; else invokes.Remove(i);
-				if (!Message(i.owner, i.method, null)) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
+				invokes.Remove(i);
+				if (i.owner == null) continue;
+				if (!Call(i.owner, i.method)) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 			}
-			Coroutine.Run(false);
+			Coroutine.Run();
 			Each(gos, "LateUpdate");
 			GuiTexts.Clear();
 			inGUI = true;
 			Each(gos, "OnGUI");
 			inGUI = false; guiClick = null;
-			Coroutine.Run(true);
 			foreach (var d in destroys.ToArray())
 				if (d.Value <= Time.time) { destroys.Remove(d); DestroyNow(d.Key); }
 		}
@@ -88,7 +87,7 @@ namespace UnityEngine
 			pendingLevel = null; loadedLevelName = ""; QuitRequested = false; Pointed = null; defer = 0;
 			mouseDown = mouseUp = mouseHeld = pressQueued = releaseQueued = inGUI = false;
 			mousePosition = Vector3.zero; pendingClick = guiClick = null; GuiTexts.Clear();
-			Time.time = Time.unscaledTime = 0f; Time.frameCount = 0; Time.timeScale = 1f;
+			Time.time = 0f; Time.frameCount = 0; Time.timeScale = 1f;
 		}
 
 		static void Each(GameObject[] gos, string callback)
@@ -129,19 +128,21 @@ namespace UnityEngine
 			return methods[key] = found;
 		}
 
-		static void Call(MonoBehaviour b, string name)
+		// A callback or Invoke: only a method without parameters; false when the behaviour has none.
+		static bool Call(MonoBehaviour b, string name)
 		{
 			MethodInfo m = Method(b.GetType(), name, false);
-			if (m == null) return;
+			if (m == null) return false;
 			try
 			{
 				object r = m.Invoke(b, null);
 				if (r is System.Collections.IEnumerator && name == "Start") b.StartCoroutine((System.Collections.IEnumerator)r);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+			return true;
 		}
 
-		// SendMessage/Invoke: a method taking the value (or none); true when the behaviour has one.
+		// SendMessage: a method taking the value (or none); true when the behaviour has one.
 		internal static bool Message(MonoBehaviour b, string name, object value)
 		{
 			MethodInfo m = Method(b.GetType(), name, true, value == null ? null : value.GetType());
@@ -196,9 +197,8 @@ namespace UnityEngine
 						foreach (Component c in g.components.ToArray()) if (c is MonoBehaviour) Activate((MonoBehaviour)c);
 			});
 		}
-		// For the description reader: objects are built detached, so fields are set before Awake; a scene's
-		// roots then enter the scene, a prefab's stay a template.
-		internal static GameObject NewObject(string name, bool asPrefab) { return GameObject.Detached(name); }
+		// For the description reader: objects are built detached (GameObject.Detached), so fields are set before
+		// Awake; a scene's roots then enter the scene, a prefab's stay a template.
 		internal static void FinishBuild(List<GameObject> roots, List<GameObject> inactive, bool asPrefab)
 		{
 			foreach (GameObject g in inactive) g.activeSelf = false;

@@ -188,9 +188,9 @@ namespace UnityEngine
 			return asset;
 		}
 
+		// The game only unloads with false: the loaded assets stay.
 		public void Unload(bool unloadAllLoadedObjects)
 		{
-			if (unloadAllLoadedObjects) foreach (Object o in loaded.Values) if (o != null) Destroy(o);
 			loaded.Clear();
 			entries = null;
 		}

@@ -1,5 +1,5 @@
 // Stands in for Unity's UnityEngine.Object: ids, names, Unity's null semantics
-// (a destroyed object == null), Instantiate (deep copy of a hierarchy), Destroy, FindObjectOfType.
+// (a destroyed object == null), Instantiate (a copy of a hierarchy as Unity's serializer makes it), Destroy, FindObjectOfType.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,11 +30,32 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !Dead(o); }
 
+		// Unity serializes a script's field when it is public or [SerializeField], not static, readonly or [NonSerialized],
+		// of a primitive, string, enum, Unity object or value type, a [Serializable] class or struct of the game's, or an
+		// array or List<T> of one of those.
+		internal static bool Serialized(FieldInfo f)
+		{
+			if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) return false;
+			Type t = f.FieldType;
+			if (t.IsArray) t = t.GetElementType();
+			else if (IsList(t)) t = t.GetGenericArguments()[0];
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || (t.Assembly == typeof(Object).Assembly
+				? t.IsValueType : t.IsSerializable && !t.IsAbstract && !t.IsArray && !t.IsGenericType && t.Assembly != typeof(string).Assembly);
+		}
+		internal static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
+		// As Unity makes an instance: with its parameterless constructor (field initializers run), if it has one.
+		internal static object New(Type t)
+		{
+			return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true) : System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+		}
+
 		public static Object Instantiate(Object original) { return Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
 
-		// Copies the hierarchy detached, remaps references inside it, then puts it into the scene (Awake, OnEnable).
+		// Copies the hierarchy detached, then puts it into the scene (Awake, OnEnable). A copied component is a new instance
+		// with the engine's state and a script's serialized fields of the original; references into the hierarchy are remapped.
 		static Object Clone(Object original, Vector3? pos, Quaternion? rot)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -53,11 +74,11 @@ namespace UnityEngine
 			root.name = src.name + "(Clone)";
 			root.transform.localPosition = pos ?? src.transform.position;
 			root.transform.localRotation = rot ?? src.transform.rotation;
-			foreach (Object o in map.Values)
-				if (o is Component && !(o is Transform))
-					for (Type t = o.GetType(); t != typeof(Component); t = t.BaseType)
+			foreach (KeyValuePair<Object, Object> p in map)
+				if (p.Key is Component && !(p.Key is Transform))
+					for (Type t = p.Key.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							f.SetValue(o, Remap(f.GetValue(o), map));
+							if (!(p.Key is MonoBehaviour) || Serialized(f)) f.SetValue(p.Value, Copy(f.GetValue(p.Key), map));
 			Host.Enter(root);
 			return comp == null ? root : map[comp];
 		}
@@ -65,7 +86,7 @@ namespace UnityEngine
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject g = GameObject.Detached(src.name);
-			g.tag = src.tag; g.layer = src.layer; g.activeSelf = src.activeSelf;
+			g.tag = src.tag; g.activeSelf = src.activeSelf;
 			Transform t = g.transform, st = src.transform;
 			map[src] = g; map[st] = t;
 			if (parent != null) t.SetParent(parent, false);
@@ -73,11 +94,10 @@ namespace UnityEngine
 			foreach (Component c in src.components)
 			{
 				if (c is Transform) continue;
-				Component k = (Component)c.MemberwiseClone();
+				Component k = (Component)New(c.GetType());
 				k.id = --lastId;
 				k.go = g;
-				MonoBehaviour mb = k as MonoBehaviour;
-				if (mb != null) mb.awoken = mb.started = mb.onEnabled = false;
+				if (k is MonoBehaviour) ((Behaviour)k).enabled = ((Behaviour)c).enabled;
 				g.components.Add(k);
 				map[c] = k;
 			}
@@ -85,26 +105,30 @@ namespace UnityEngine
 			return g;
 		}
 
-		// Object references into the copied hierarchy point to the copies; arrays and lists are copied.
-		static object Remap(object v, Dictionary<Object, Object> map)
+		// A copied value: references into the hierarchy point to the copies; arrays, lists and the game's [Serializable]
+		// objects are copied (their serialized fields).
+		static object Copy(object v, Dictionary<Object, Object> map)
 		{
-			Object o = v as Object;
-			if (!ReferenceEquals(o, null)) { Object r; return map.TryGetValue(o, out r) ? r : v; }
+			if (v == null || v is string || v.GetType().IsValueType) return v;
+			if (v is Object) { Object r; return map.TryGetValue((Object)v, out r) ? r : v; }
 			Array a = v as Array;
 			if (a != null)
 			{
 				Array b = (Array)a.Clone();
-				if (a.Rank == 1 && !a.GetType().GetElementType().IsPrimitive)
-					for (int i = 0; i < a.Length; i++) b.SetValue(Remap(a.GetValue(i), map), i);
+				if (a.Rank == 1) for (int i = 0; i < a.Length; i++) b.SetValue(Copy(a.GetValue(i), map), i);
 				return b;
 			}
-			if (v != null && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+			if (IsList(v.GetType()))
 			{
 				IList n = (IList)Activator.CreateInstance(v.GetType());
-				foreach (object e in (IList)v) n.Add(Remap(e, map));
+				foreach (object e in (IList)v) n.Add(Copy(e, map));
 				return n;
 			}
-			return v;
+			object k = New(v.GetType());
+			for (Type t = v.GetType(); t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (Serialized(f)) f.SetValue(k, Copy(f.GetValue(v), map));
+			return k;
 		}
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }

@@ -4,8 +4,7 @@ namespace UnityEngine
 {
 	public static class Physics2D
 	{
-		public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, -5); }
-		public static Collider2D OverlapPoint(Vector2 point, int layerMask)
+		public static Collider2D OverlapPoint(Vector2 point)
 		{
 			GameObject g = Host.Pointed;
 			if (g == null || !g.inScene || !g.activeInHierarchy) return null;

@@ -121,7 +121,7 @@ namespace UnityEngine
 		public Texture2D() : this(8, 8) { }
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
-		// Reads the size of a PNG or JPEG; anything else gives the 8x8 "?" texture, as in Unity, and false.
+		// Reads the size of a PNG; anything else gives the 8x8 "?" texture, as in Unity, and false.
 		public bool LoadImage(byte[] data)
 		{
 			Func<int, int> be16 = i => (data[i] << 8) | data[i + 1];
@@ -130,8 +130,6 @@ namespace UnityEngine
 				width = (be16(16) << 16) | be16(18); height = (be16(20) << 16) | be16(22);
 				return true;
 			}
-			for (int i = 2; data.Length > 4 && data[0] == 0xFF && data[1] == 0xD8 && i + 9 < data.Length && data[i] == 0xFF; i += 2 + be16(i + 2))
-				if (data[i + 1] >= 0xC0 && data[i + 1] <= 0xC3) { height = be16(i + 5); width = be16(i + 7); return true; }
 			width = height = 8;
 			return false;
 		}
@@ -140,10 +138,9 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite { texture = texture };
 		}
 	}
 

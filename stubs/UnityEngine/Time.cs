@@ -5,10 +5,7 @@ namespace UnityEngine
 	{
 		public static float timeScale { get; set; } = 1f;
 		public static float deltaTime { get { return Host.FrameTime * timeScale; } }
-		public static float unscaledDeltaTime { get { return Host.FrameTime; } }
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; internal set; }
 	}
 }

@@ -1,1 +1,0 @@
-// Stands in for the Unity engine (UnityEngine.dll): see the header of each file in this folder.
