@@ -63,7 +63,7 @@ public class CharacterLogic
 	}
 
 	//科目の経験値を取得する
-	private static float GetSubjectExp(CharacterInfo info, uint subject)
+	public static float GetSubjectExp(CharacterInfo info, uint subject)
 	{
 		switch(subject)
 		{

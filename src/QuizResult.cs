@@ -35,10 +35,9 @@ public class QuizResult : MainSceneBase
 		subject = (uint)controller.select_info.GetQuizCategory();
 
 		CharacterInfo info = controller.character_info;
-		float[] exps = { info.subject_1_exp, info.subject_2_exp, info.subject_3_exp, info.subject_4_exp };
 		end_level = CharacterLogic.GetSubjectLevelBySubjectNumber(info, subject);
 		float next_exp = CharacterLogic.GetNextExp(end_level);
-		end_ratio = (next_exp > 0) ? exps[subject - 1] / next_exp : 1.0f;
+		end_ratio = (next_exp > 0) ? CharacterLogic.GetSubjectExp(info, subject) / next_exp : 1.0f;
 	}
 
 	protected override void SceaneStart()
