@@ -197,7 +197,7 @@ public class AdventureController : ControllerBase
 	/// まだ再生していない難易度開放Advがあるかチェックする
 	/// 見つけたアドベンチャーの名前を返す
 	/// </summary>
-	public string GetUnopenedAdvName(uint condition)
+	public static string GetUnopenedAdvName(uint condition)
 	{
 		ConfigData config = ConfigDataManager.Load();
 		bool is_disp = config.GetIsShowUnlockDifficultAdv(condition);

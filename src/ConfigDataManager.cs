@@ -112,12 +112,10 @@ public class ConfigDataManager
 	}
 
 	
-    /// <summary>
-    /// Despite the name, only the tutorial flag is changed; other stored values are kept.
-    /// </summary>
     public static void SetDefaultData(bool is_play_tutorial)
     {
         ConfigData config_data = Load();
+        config_data.SetDefaultData();
 		config_data.is_play_tutorial = is_play_tutorial;
         Save(config_data);
     }

@@ -91,9 +91,9 @@ public class ControllerBase {
 	public bool IsOpenedDifficult(uint condition){
 		ConfigData config_data = ConfigDataManager.Load ();
 
-		// True when the stored condition is strictly below the argument, e.g. stored 2 and
-		// argument 3 gives true, stored 3 and argument 3 gives false.
-		if (config_data.QuizSelectCondition < condition) {
+		// True once the stored condition has reached the argument, e.g. stored 3 and
+		// argument 3 gives true, stored 2 and argument 3 gives false.
+		if (config_data.QuizSelectCondition >= condition) {
 			//クリアしてる
 			return true;
 		} else {

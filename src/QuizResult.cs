@@ -1,10 +1,9 @@
 using UnityEngine;
-using System.Runtime.Serialization;
 
 /// <summary>
 /// Quiz result scene: QuizResultController adds the experience (and saves it) when built; the scene
 /// shows the points, runs the level-up bars, shows an evolution, then a tap goes home, through the
-/// difficulty unlock ADV when one is still unseen.
+/// ending ADV after the final evolution, or through the difficulty unlock ADV when one is still unseen.
 /// </summary>
 public class QuizResult : MainSceneBase
 {
@@ -42,7 +41,7 @@ public class QuizResult : MainSceneBase
 
 	protected override void SceaneStart()
 	{
-		GameObject.Find("point_text").GetComponent<TextObject3D>().SetText(controller.result_info.Point.ToString("F0"));
+		GameObject.Find("point_text").GetComponent<TextObject3D>().SetText(((int)controller.result_info.Point).ToString());
 		GameObject.Find("exp_text").GetComponent<TextObject3D>().SetText(Mathf.Floor(controller.CalcGetExpPoint()).ToString("F0"));
 
 		SoundManager.Instance.PlayBGM(20);
@@ -89,10 +88,14 @@ public class QuizResult : MainSceneBase
 
 	protected virtual void Leave()
 	{
-		// GetUnopenedAdvName reads and writes only the config data, so it needs none of the
-		// ADV scene's objects that AdventureController's constructor looks up.
-		AdventureController adv = (AdventureController)FormatterServices.GetUninitializedObject(typeof(AdventureController));
-		string adv_name = adv.GetUnopenedAdvName(controller.GetSelectCondition());
+		// The final evolution leaves for the ending ADV of the character reached, then the staff roll.
+		if (controller.IsLastRevolution())
+		{
+			GameController.AdvNextSceneName = SCENE.Home.ToString();
+			ChangeScene("adv_" + controller.GetRevolutionCharacterId());
+			return;
+		}
+		string adv_name = AdventureController.GetUnopenedAdvName(controller.GetSelectCondition());
 		if (adv_name != string.Empty)
 		{
 			GameController.AdvNextSceneName = SCENE.Home.ToString();

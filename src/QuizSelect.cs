@@ -64,7 +64,7 @@ public class QuizSelect : MainSceneBase
 			return;
 		}
 		// 4-choice quizzes open with the EASY_4 condition.
-		if (type == QUIZ_SELCTEGORY.SELECT_FOUR && controller.GetSelectCondition() < (uint)GameDefine.QUIZ_SELECT_CONDITION.EASY_4)
+		if (type == QUIZ_SELCTEGORY.SELECT_FOUR && !controller.IsOpenedDifficult((uint)GameDefine.QUIZ_SELECT_CONDITION.EASY_4))
 		{
 			return;
 		}

@@ -48,7 +48,7 @@ public class HelpTest : GameTest
 	}
 
 	// The reset asks twice; "no" at first keeps everything, then "yes" to the skip goes to Home with the
-	// tutorial played, "no" back to Title with it to play.
+	// tutorial played, "no" back to Title with it to play; either resets the character and the opened difficulties.
 	[Theory]
 	[InlineData(new[] { "dialog_no_off" }, null, true, 2u)]
 	[InlineData(new[] { "dialog_yes_off", "dialog_yes_off" }, "Home", true, 1u)]
@@ -59,6 +59,9 @@ public class HelpTest : GameTest
 		SaveDataSlot slot = SaveDataManager.LoadSaveDataSlot(0);
 		slot.c_info.id = 2;
 		SaveDataManager.SaveSaveDataSlot(0, slot);
+		ConfigData config = ConfigDataManager.Load();
+		config.QuizSelectCondition = 2;
+		ConfigDataManager.Save(config);
 		Tap("btn_data_init");
 		Assert.StartsWith("プレイデータを初期化しますか？", Text("dialog_text"));
 		Tap(answers[0]);
@@ -72,5 +75,6 @@ public class HelpTest : GameTest
 		Assert.Equal(next, GameController.NextSceneName);
 		Assert.Equal(tutorialPlayed, ConfigDataManager.IsPlayTutorial());
 		Assert.Equal(character, SaveDataManager.LoadSaveDataSlot(0).c_info.id);
+		Assert.Equal(character == 1 ? 0u : 2u, ConfigDataManager.Load().QuizSelectCondition);
 	}
 }

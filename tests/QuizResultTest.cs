@@ -1,5 +1,6 @@
 // Quiz result (job 7): the scene adds the round's experience (saved), shows the points and the level-up bars, an
-// evolution, and a tap leaves for home, or once per opened difficulty for its unlock ADV.
+// evolution, and a tap leaves for home, or once per opened difficulty for its unlock ADV, or after the final evolution
+// for the ending ADV of the queen reached and the staff roll.
 using UnityEngine;
 using Xunit;
 
@@ -72,5 +73,20 @@ public class QuizResultTest : GameTest
 		Tap("point_text");
 		Assert.Equal(next, GameController.NextSceneName);
 		Assert.True(ConfigDataManager.Load().GetIsShowUnlockDifficultAdv(condition));
+	}
+
+	[Fact]
+	public void TheFinalEvolutionLeavesForItsEndingThenTheStaffRoll()
+	{
+		Round(20.9f);
+		Save(10, 1, 19, 940);   // 940 + 20 of 950 -> level 20: the final evolution 10 -> 14
+		Load("QuizResult", 300);
+		Assert.Equal("20", Text("point_text"));
+		Tap("point_text");
+		Assert.Equal("adv_14", GameController.NextSceneName);
+		Host.Frames(3);
+		Assert.Equal("adv_14", Application.loadedLevelName);
+		Tap("skip", 150);
+		Assert.Equal("StaffRoll", Application.loadedLevelName);
 	}
 }
