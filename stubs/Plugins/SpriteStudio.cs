@@ -1,12 +1,14 @@
 // Stand-in for the SpriteStudio player plug-in, written from its callers in src/: SsSprite plays an animation's
 // frames over game time; SsAssetDatabase gives animations by name. The art is not here: every animation is a blank
-// placeholder of SsAssetDatabase.PlaceholderFrames frames named after the request. The callers name these types
-// both with and without `using UnityEngine.SS;`, so they are global and that namespace only has to exist.
+// placeholder of SsAssetDatabase.PlaceholderFrames frames named after the request, unless the scene sets a sprite's
+// own (SsSprite.anime: its frames and speed). The callers name these types both with and without
+// `using UnityEngine.SS;`, so they are global and that namespace only has to exist.
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace UnityEngine.SS { }
 
+[System.Serializable]
 public class SsAnimation
 {
 	public string name;
@@ -44,7 +46,7 @@ public class SsSprite : MonoBehaviour
 	public bool DestroyAtEnd;
 	public float AnimFrame;
 
-	SsAnimation anime;
+	[SerializeField] SsAnimation anime;	// a description sets it with SsSprite.anime=@file.json
 	float endFrame = -1;
 	bool playing = true, finished;
 	int played;

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 
 		public Renderer renderer { get { return go.renderer; } }
-		public Collider2D collider2D { get { return go.collider2D; } }
 
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }

@@ -107,7 +107,6 @@ namespace UnityEngine
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 
 		// Messages reach every MonoBehaviour of an active object, enabled or not (Unity's rule).
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }

@@ -87,7 +87,7 @@ namespace UnityEngine
 			pendingLevel = null; loadedLevelName = ""; QuitRequested = false; Pointed = null; defer = 0;
 			mouseDown = mouseUp = mouseHeld = pressQueued = releaseQueued = inGUI = false;
 			mousePosition = Vector3.zero; pendingClick = guiClick = null; GuiTexts.Clear();
-			Time.time = 0f; Time.frameCount = 0; Time.timeScale = 1f;
+			Time.time = 0f; Time.frameCount = 0;
 		}
 
 		static void Each(GameObject[] gos, string callback)

@@ -3,8 +3,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float timeScale { get; set; } = 1f;
-		public static float deltaTime { get { return Host.FrameTime * timeScale; } }
+		public static float deltaTime { get { return Host.FrameTime; } }
 		public static float time { get; internal set; }
 		public static int frameCount { get; internal set; }
 	}

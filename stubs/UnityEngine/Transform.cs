@@ -51,7 +51,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
 		// Keeps the world position, rotation and scale unless told not to; entering or leaving the scene or
 		// an inactive parent runs the callbacks Unity would.
 		public void SetParent(Transform p, bool worldPositionStays)
