@@ -88,14 +88,11 @@ public class QuizResult : MainSceneBase
 
 	protected virtual void Leave()
 	{
-		// The final evolution leaves for the ending ADV of the character reached, then the staff roll.
-		if (controller.IsLastRevolution())
-		{
-			GameController.AdvNextSceneName = SCENE.Home.ToString();
-			ChangeScene("adv_" + controller.GetRevolutionCharacterId());
-			return;
-		}
-		string adv_name = AdventureController.GetUnopenedAdvName(controller.GetSelectCondition());
+		// The final evolution leaves for the ending ADV of the character reached (then the staff roll);
+		// otherwise an unseen difficulty unlock ADV plays on the way home.
+		string adv_name = controller.IsLastRevolution()
+			? controller.GetRevolutionCharacterId().ToString()
+			: AdventureController.GetUnopenedAdvName(controller.GetSelectCondition());
 		if (adv_name != string.Empty)
 		{
 			GameController.AdvNextSceneName = SCENE.Home.ToString();
