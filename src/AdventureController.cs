@@ -480,7 +480,6 @@ public class PlayAnimation : ScriptFunction
 	public override void Init ()
 	{
 		string asset_name = element [1];
-		ssa_obj = new GameObject ();
 		ssa_obj = SsSprite.CreateGameObject (CREATE_ANIME_NAME);
 		ssa_obj.GetComponent<SsSprite>().Animation = SsAssetDatabase.Instance.GetAnime(asset_name);
 		ssa_obj.transform.localScale = new Vector3(0.02f , 0.02f , 0.02f);
@@ -1088,7 +1087,7 @@ public class DispStill : ScriptFunction
 	{
 		// Unlike ChangeBg, this waits for a tap before going on.
 		is_update = true;
-		is_continue = true;
+		is_continue = false;
 	}
 	
 	public override void Init () 

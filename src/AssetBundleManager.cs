@@ -182,7 +182,7 @@ public class AssetBundleManager
         if (dictAssetBundleRefs.TryGetValue(bundle_name, out assetBundleRef))
         {
             object asset = assetBundleRef.assetBundle.Load(object_name);
-            Debug.Log("Load Success : " + asset.ToString());
+            Debug.Log("Load Success : " + asset);
             return asset;
         }
         else
@@ -201,9 +201,11 @@ public class AssetBundleManager
         TextAsset textAsset = Resources.LoadAssetAtPath<TextAsset>(path + bundle_name);
         Debug.Log(path + bundle_name);
         Debug.Log(textAsset.bytes.Length);
-        AssetBundleCreateRequest acr = AssetBundle.CreateFromMemory(textAsset.bytes);
-        Debug.Log(acr.assetBundle);
-        return acr.assetBundle.Load(object_name);
+        AssetBundle assetBundle = AssetBundle.CreateFromMemoryImmediate(textAsset.bytes);
+        Debug.Log(assetBundle);
+        object asset = assetBundle.Load(object_name);
+        assetBundle.Unload(false);
+        return asset;
     }
 
 	// ロード状況取得

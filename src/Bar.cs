@@ -352,7 +352,7 @@ public class Bar : MonoBehaviour {
 	public void SetScaleX( float scale_x )
 	{
 
-		Vector2 scale_temp;
+		Vector3 scale_temp;
 
 		iTween.Stop( this.gameObject );
 

@@ -114,7 +114,7 @@ public class CharacterFaceController : ExtentionMonoBehaviour
 	/// <returns>FaceObject</returns>
 	/// <param name="faceId">Face identifier.</param>
 	public GameObject GetFaceObjectByFaceId (int faceId = 0){
-        if (faceId >= MaxFaceCount - 1)
+        if (faceId >= MaxFaceCount)
         {
             Debug.LogWarning("FaceID is out of max!");
             return null;
@@ -123,7 +123,7 @@ public class CharacterFaceController : ExtentionMonoBehaviour
     }
     public Transform GetFaceObjectTransform(int faceId = 0)
     {
-        if (faceId >= MaxFaceCount - 1)
+        if (faceId >= MaxFaceCount)
         {
             Debug.LogWarning("FaceID is out of max!");
             return null;

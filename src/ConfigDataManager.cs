@@ -28,11 +28,11 @@ public class ConfigDataManager
         try
         {
             // セーブデータを削除
-            Stream stream = File.Open(file_name, FileMode.Create);
+            using (Stream stream = File.Open(file_name, FileMode.Create)) {
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Binder = new VersionDeserializationBinder();
             formatter.Serialize(stream, data);
-            stream.Close();
+            }
                 } 
                 catch (Exception ex) 
                 {
@@ -41,26 +41,25 @@ public class ConfigDataManager
             }
 	
 	/// <summary>
-	/// Returns null on any failure (missing file, bad data), so callers below dereference null if
-	/// the file is absent.
+	/// Returns a new ConfigData on any failure (missing file, bad data; logged), so callers below
+	/// start over if the file is absent or unreadable.
 	/// </summary>
 	public static ConfigData Load() {
         try
         {
-            Stream stream = File.Open(file_name, FileMode.Open);
+            using (Stream stream = File.Open(file_name, FileMode.Open)) {
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Binder = new VersionDeserializationBinder();
             ConfigData data = (ConfigData)formatter.Deserialize(stream);
-            stream.Close();
 			
             return data;
-            
+            }
                 } 
                 catch (Exception ex) 
                 {
             UnityEngine.Debug.LogError(ex.Message);
 			
-			return null;
+			return new ConfigData();
                 }
 
 	}

@@ -22,7 +22,7 @@ public class Fairy : SpriteObject
 			(
 				gameObject,
 				iTween.Hash(
-					"y", initPos.localPosition.y - 0.25f,
+					"y", initPos.position.y - 0.25f,
 					"time", animationTime,
 					"easetype", iTween.EaseType.easeOutSine,
 					"looptype", iTween.LoopType.pingPong

@@ -95,7 +95,7 @@ public class Gallery : MainSceneBase
         List<uint> characterGetInfoList = controller.GetCharacterGetInfoList();
         // Adds ID 1 to the list, so icon 1 is unlocked even when the saved info does not include
         // it.
-        characterGetInfoList.Add(1);
+        if (!characterGetInfoList.Contains(1)) characterGetInfoList.Add(1);
 
         ResourcesCommon.RootDir = "NotAssetBundle/";
 

@@ -69,9 +69,7 @@ public class Home : MainSceneBase{
 		if(systemDialog == null){ 
 			CheckObjectTouch();
 		}
-		// The emotion icon only updates while the character is selected or nothing is. Once a tap
-		// clears the selection, the stored name is string.Empty rather than "null", so this test
-		// fails until the character is tapped again.
+		// The emotion icon only updates while the character is selected or nothing is ("null").
 		if (user_select_info.GetSellectedObjectName() == "character_touch_object" || user_select_info.GetSellectedObjectName() == "null"){
 			character.UpdateEmoIcon();
 		}
@@ -100,7 +98,7 @@ public class Home : MainSceneBase{
 					CharacterAnimationStop();
 				}
 
-				user_select_info.SetSellectedObjectName(string.Empty);
+				user_select_info.SetSellectedObjectName("null");
 				touch_obj_id = 0;
 				return;
 			}
@@ -113,8 +111,8 @@ public class Home : MainSceneBase{
 				ObjectAction[1]();
 			}
 			
-			// A name outside these cases leaves the previous callbacks in place and touch_obj_id
-			// at 0. The start or confirm calls below then act on whichever object was set up last.
+			// A name outside these cases clears the callbacks and leaves touch_obj_id at 0, so the
+			// start or confirm calls below do nothing.
 			switch(touch_object_name){
 			case "album":
 				touch_obj_id = 1;
@@ -139,6 +137,9 @@ public class Home : MainSceneBase{
 				SetObjectAnimationCallBack(new ObjectActionFunc(FairyAnimationStart),
 										new ObjectActionFunc(FairyAnimationStop),
 										new ObjectActionFunc(FairyAnimationConfirm));
+				break;
+			default:
+				SetObjectAnimationCallBack(null, null, null);
 				break;
 			}           
 

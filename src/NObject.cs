@@ -166,7 +166,7 @@ public class NObject : MonoBehaviour
 	{
 		Quaternion now = gObj.transform.localRotation;
 		// This adds to the raw quaternion z component, not an angle in degrees.
-		now.z += (now.z - rot) / frame;
+		now.z += (rot - now.z) / frame;
 		gObj.transform.localRotation = now;
 	}
 }

@@ -80,10 +80,11 @@ public class NameInput : MonoBehaviour {
 			
 			byte[]decryptData = aesCryptography.Decrypt(encryptData);              /*暗号データを復号化*/
 			// LoadImage resizes tex to whatever image the bytes hold. Each press creates a new
-			// sprite, and the old one is not destroyed.
+			// sprite in place of the old one, which is destroyed.
 			tex.LoadImage(decryptData);														/*復号化したデータを再度テクスチャに適応*/
 			
 			Sprite sp = Sprite.Create(tex,spriteRect,spritePivot,100);				/*ターゲットオブジェクトにスプライトを適応*/
+			Destroy(target.GetComponent<SpriteRenderer>().sprite);
 			target.GetComponent<SpriteRenderer>().sprite = sp;
 			
 		}
@@ -99,6 +100,7 @@ public class NameInput : MonoBehaviour {
 			tex.LoadImage(encryptData);														/*暗号化したデータを再度テクスチャに適応*/
 			
 			Sprite sp = Sprite.Create(tex,spriteRect,spritePivot,100);				/*ターゲットオブジェクトにスプライトを適応*/
+			Destroy(target.GetComponent<SpriteRenderer>().sprite);
 			target.GetComponent<SpriteRenderer>().sprite = sp;
 			
 		}

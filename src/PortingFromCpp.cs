@@ -58,8 +58,8 @@ public class PortingFromCpp : MonoBehaviour
 	}
 	
 	public void memcpy(Array buf1, Array buf2, int n) {
-		// Copies all of buf2 into buf1 from index 0, with the destination first as in C.
-		buf2.CopyTo(buf1, 0);
+		// Copies the first n elements of buf2 into buf1 from index 0, with the destination first as in C.
+		Array.Copy(buf2, buf1, n);
 	}
 	public int rand() {
 		// The upper bound is exclusive, so results run from 0 to int.MaxValue - 1 and are never

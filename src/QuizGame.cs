@@ -835,6 +835,7 @@ public class QuizGame : MainSceneBase
 				controller.limit_timer = 0.0f;
 				break;
 		}
+		DeleteSelectorSkillAction(positionList);
 	}
 
 	private void  DeleteSelectorSkillAction(List<Vector3> targetPositionList)

@@ -119,7 +119,7 @@ public class QuizGameController:ControllerBase
 		//画面のフラグ
 		sceane_init_flg = false;
 
-		// Result flags start false and are only ever set to true in SetResultInfo.
+		// Result flags start false and are only ever set to true in SetResultInfo; ReplayInit starts a new result.
 		is_succes	 = false;
 		user_answer_type = (byte)USER_ANSWER_TYPE.SUCCESS;
 		
@@ -190,14 +190,18 @@ public class QuizGameController:ControllerBase
 		res_wait_cnt	 = 0;
 		crt_sceane		 = 0;
 		crt_point		 = 0;
+		is_perfect		 = true;
+		result_info		 = new QuizResultInfo();
 
 		//クイズ選択を変更する
 		if( select_info.GetQuizSelCategory() == (byte)QUIZ_SEL_CATEGORY.TWO_SELECT){
 			select_info.SetQuizSelCategory( (byte)QUIZ_SEL_CATEGORY.FOUR_SELECT);
 			quiz_sel_category = (byte)QUIZ_SEL_CATEGORY.FOUR_SELECT;
+			InitMasterFourSelectQuiz();
 		} else {
 			select_info.SetQuizSelCategory( (byte)QUIZ_SEL_CATEGORY.TWO_SELECT);
 			quiz_sel_category = (byte)QUIZ_SEL_CATEGORY.TWO_SELECT;
+			InitMasterTwoSelectQuiz();
 		}
 
 		//ランダム値を設定する

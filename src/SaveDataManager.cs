@@ -32,11 +32,11 @@ public class SaveDataManager
         try
         {
             // セーブデータを削除
-            Stream stream = File.Open(file_name, FileMode.Create);
+            using (Stream stream = File.Open(file_name, FileMode.Create)) {
             BinaryFormatter formatter = new BinaryFormatter();
 			formatter.Binder = new VersionDeserializationBinder();
             formatter.Serialize(stream, data);
-            stream.Close();
+            }
                 } 
                 catch (Exception ex) 
                 {
@@ -45,26 +45,25 @@ public class SaveDataManager
             }
 	
 	/// <summary>
-	/// Returns null on any failure, so the slot helpers below throw if the file is missing or
-	/// unreadable.
+	/// Returns a new SaveData on any failure (logged), so the slot helpers below start over if the
+	/// file is missing or unreadable.
 	/// </summary>
 	public static SaveData Load() {
         try
         {
-            Stream stream = File.Open(file_name, FileMode.Open);
+            using (Stream stream = File.Open(file_name, FileMode.Open)) {
             BinaryFormatter formatter = new BinaryFormatter();
 			formatter.Binder = new VersionDeserializationBinder();
             SaveData data = (SaveData)formatter.Deserialize(stream);
-            stream.Close();
 			
             return data;
-            
+            }
                 } 
                 catch (Exception ex) 
                 {
 			UnityEngine.Debug.LogError(ex.ToString());
 			
-			return null;
+			return new SaveData();
                 }
 
 	}
@@ -94,12 +93,12 @@ public class SaveDataManager
     }
 	
 	/// <summary>
-	/// Builds a whole new SaveData and saves it, so the other three slots are reset too, not just
-	/// slot_num.
+	/// Resets slot_num in the saved data (a new SaveData if there is none) and saves it; the other
+	/// slots are kept.
 	/// </summary>
 	public static void CrateNewSaveDataSlot(uint slot_num)
     {
-        SaveData data = new SaveData();
+        SaveData data = IsExistsSaveData() ? Load() : new SaveData();
 		data.slot[slot_num].SetDefaultData();
         Save(data);
     }

@@ -153,8 +153,8 @@ public class SelectorMenu
 		for(i = 0; i < index.Length; i++)
 		{
 			tbl.Add(button[index[i]].gameObject.transform.position);
-			button[index[i]].MoveColorAlpha(0, 0.25f);
-			button[index[i]].MovePositionX(7, 1);
+			button[index[i]].MoveColorAlpha(enable ? 1 : 0, 0.25f);
+			if(!enable) button[index[i]].MovePositionX(7, 1);
 		}
 		return tbl;
 	}

@@ -89,6 +89,7 @@ public class SoundManager : MonoBehaviour {
 
 	public void StopSound() {
 		this.source.Stop();
+		nowPlayBgmNumber = 0;
 	}
 
 }

@@ -24,8 +24,8 @@ public class SpriteBase : MonoBehaviour {
 		m_scale[1] = transform.localScale.y;
 		
 		for (int i = 0; i < 2; i++) {
-			m_tgtScale[0] = m_scale[i];
-			m_cntScale[0] = 0;
+			m_tgtScale[i] = m_scale[i];
+			m_cntScale[i] = 0;
 		}
 	}
 	
@@ -75,6 +75,7 @@ public class SpriteBase : MonoBehaviour {
 		if (res == 0) {
 			m_cntPos = 0;
 		}
+		SetPos(m_pos);
     }
 	
 	public void SetPos(Vector2 pos) {
@@ -90,11 +91,10 @@ public class SpriteBase : MonoBehaviour {
 			if (m_scale[i] != 0) {
 				res = m_tgtScale[i] - m_scale[i];
 				if (m_cntScale[i] <= -1) {
-					// The step is 0.025*|count| per frame; a target below the current scale fails
-					// the comparison and snaps at once.
+					// The step is 0.025*|count| per frame, toward the target from either side.
 					float tmp = 0.025f * Mathf.Abs(m_cntScale[i]);
-					if (res > tmp) {
-						m_scale[i] += tmp;
+					if (Mathf.Abs(res) > tmp) {
+						m_scale[i] += Mathf.Sign(res) * tmp;
 						res -= tmp;
 					} else {
 						m_scale[i] = m_tgtScale[i];

@@ -28,11 +28,11 @@ public class TextMsgManager {
 	}
 	
 	/// <summary>
-	/// Each line is "key:value"; "//" in the value becomes a line break. A line without ':' throws,
+	/// Each non-empty line is "key:value"; "//" in the value becomes a line break. A line without ':' throws,
 	/// and text after a second ':' is dropped.
 	/// </summary>
 	public static void ReadTextAsset(TextAsset textAsset) {
-		string[] contentWords = textAsset.text.Split('\n');
+		string[] contentWords = textAsset.text.Split(new char[]{'\n'}, StringSplitOptions.RemoveEmptyEntries);
 		foreach (string word in contentWords) {
 			string[] keyValuePair = word.Split(':');
 			keyValuePair[1] = keyValuePair[1].Replace("//", "\n");

@@ -109,7 +109,7 @@ public class TutorialHome : MainSceneBase
                     this.CharacterAnimationStop();
                 }
 
-                this.user_select_info.SetSellectedObjectName(string.Empty);
+                this.user_select_info.SetSellectedObjectName("null");
                 this.touch_obj_id = 0;
 
                 return;
@@ -122,8 +122,8 @@ public class TutorialHome : MainSceneBase
             // replaced, so its highlight is cleared.
             if(this.ObjectAction[1] != null) this.ObjectAction[1]();
 
-                // A name that matches no case keeps the old callbacks, which would then run as
-                // start or confirm below.
+                // A name that matches no case clears the callbacks, so nothing runs as start or
+                // confirm below.
                 switch(button_name) {
 
                 case "album": 
@@ -147,12 +147,15 @@ public class TutorialHome : MainSceneBase
                     this.SetObjectAnimationCallBack(FairyAnimationStart, FairyAnimationStop, FairyAnimationConfirm);
                     break;
 
+                default:
+                    this.SetObjectAnimationCallBack(null, null, null);
+                    break;
                 }
 
             //すでに選択中のボタンをクリックすると遷移する
             if(this.user_select_info.GetSellectedObjectName() == button_name) {
                 // Confirm uses touch_obj_id - 1 as the transition index; album, sphere, character
-                // and yousei map to 0..3. An id of 0 underflows the uint.
+                // and yousei map to 0..3.
                 if(this.ObjectAction[2] != null) this.ObjectAction[2]();
             }else{
                 if(this.ObjectAction[0] != null) this.ObjectAction[0]();

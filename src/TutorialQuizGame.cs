@@ -559,7 +559,7 @@ public class TutorialQuizGame : MainSceneBase
 		}
 
 		// クリックでスキップ
-		if( Input.GetMouseButton( 0 ) )
+		else if( Input.GetMouseButton( 0 ) )
 		{
 			ResultEnd( true );
 		}

@@ -82,6 +82,9 @@ public class AdvTest : GameTest
 		Host.Frames(90);
 		Assert.Equal(Vector3.zero, shake.localPosition);
 		Assert.Equal(0f, bu.FindChild("Faces/bu_02").renderer.material.color.a);  // BustUpHide
+		Assert.NotNull(Find("BG/still_01(Clone)"));                                 // DispStill waits for a tap
+		Assert.Null(Find("AdvFloatText(Clone)"));
+		Tap("msg_txt");
 		Assert.Equal("ふわっ", Text("AdvFloatText(Clone)"));                         // FloatMessage waits for a tap
 		Tap("msg_txt", 8);
 		Assert.Equal("Home", Application.loadedLevelName);

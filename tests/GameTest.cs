@@ -103,6 +103,16 @@ public abstract class GameTest
 		Host.Reset();
 	}
 
+	// What the engine prints while the action runs (sounds, the log).
+	protected static string Heard(Action a)
+	{
+		TextWriter old = Console.Out;
+		var w = new StringWriter();
+		Console.SetOut(w);
+		try { a(); } finally { Console.SetOut(old); }
+		return w.ToString();
+	}
+
 	protected static string Text(string path)
 	{
 		return GameObject.Find(path).GetComponent<TextMesh>().text;

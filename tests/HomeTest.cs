@@ -54,6 +54,12 @@ public class HomeTest : GameTest
 		Tap("album");
 		Tap("Main");
 		Tap("album");
+		new GameObject("other").AddComponent<BoxCollider2D>();   // a touchable object that opens nothing
+		Tap("other");
+		Assert.True(Shown("book_n_anime_1_ssa"));
+		Tap("other");
+		Assert.Null(GameController.NextSceneName);
+		Tap("album");
 		Tap("sphere", 130);
 		Assert.True(Shown("book_n_anime_1_ssa"));
 		Assert.False(Shown("sphere_off_anime_1_ssa"));

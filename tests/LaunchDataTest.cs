@@ -33,5 +33,10 @@ public class LaunchDataTest : GameTest
 		Load("debugscene");
 		Assert.Equal(7u, SaveDataManager.GetCharacterInfo().subject_3_level);
 		Assert.Equal(2u, ConfigDataManager.Load().QuizSelectCondition);
+
+		// an unreadable save starts over
+		System.IO.File.WriteAllText(SaveDataManager.file_name, "broken");
+		Load("debugscene");
+		Assert.Equal(1u, SaveDataManager.GetCharacterInfo().subject_3_level);
 	}
 }

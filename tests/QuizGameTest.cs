@@ -154,7 +154,12 @@ public class QuizGameTest : GameTest
 		for (int i = 0; i < 4; i++) Tap("quiz_text");
 		Assert.True(TutorialManager.IsEnd);
 		Assert.Null(Word());
-		Tap(g.two_quiz.answer ? "maru" : "batu", 70);
+		Tap(g.two_quiz.answer ? "maru" : "batu", 1);
+		while (g.controller.res_wait_cnt < 1.0f) Host.Step();
+		Host.Hold("quiz_text");                 // held as the result's second ends: it ends once
+		Assert.DoesNotContain("[Exception]", Heard(Host.Step));
+		Host.Release();
+		Assert.Equal(1, g.controller.crt_quiz_num);
 		Host.Frames(100);
 		Tap("quiz_text");
 		Assert.StartsWith("はいストーップ", Word());

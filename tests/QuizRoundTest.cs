@@ -65,6 +65,27 @@ public class QuizRoundTest : GameTest
 		Assert.Equal(new[] { success, perfect, full, unused }, new[] { res.IsSuccess, res.IsPerfect, res.IsFullSuccess, res.IsUnusedSkill });
 	}
 
+	// a replay draws the other type from its master and starts a new result
+	[Fact]
+	public void ReplayDrawsTheOtherTypeAndStartsANewResult()
+	{
+		NewSave();
+		GameController.SelectInfo = new CategorySelectInfo();
+		GameController.SelectInfo.SetCategoryInfo(0, 1, 1, 0);
+		var c = new QuizGameController(GameController.SelectInfo);
+		new GameObject("sukiru_ok");
+		var skill = new Skill("sukiru_ok");
+		c.crt_point = 100f;
+		c.SetResultInfo(skill);
+		c.ReplayInit();
+		Assert.Equal(Rows("Four/QuizMaster_0").Length, c.four_sel_quiz.Length);
+		c.is_perfect = false;
+		c.crt_point = 10f;
+		c.SetResultInfo(skill);
+		QuizResultInfo res = GameController.ResultInfo;
+		Assert.Equal(new[] { false, false, false }, new[] { res.IsSuccess, res.IsPerfect, res.IsFullSuccess });
+	}
+
 	[Fact]
 	public void SkillsRemoveOnlyWrongChoices()
 	{

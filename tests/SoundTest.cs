@@ -1,21 +1,10 @@
 // Sound (job 19): BGM and SE by clip index; one SoundManager kept across scenes, a scene's second one destroyed.
 // The engine prints what it plays ("[sound] clip").
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class SoundTest : GameTest
 {
-	static string Heard(Action a)
-	{
-		TextWriter old = Console.Out;
-		var w = new StringWriter();
-		Console.SetOut(w);
-		try { a(); } finally { Console.SetOut(old); }
-		return w.ToString();
-	}
-
 	[Fact]
 	public void OneSoundManagerPlaysAcrossScenes()
 	{
@@ -36,8 +25,8 @@ public class SoundTest : GameTest
 	public void BgmRestartsOnlyForAnotherIndex()
 	{
 		SoundManager sound = SoundManager.Instance;
-		string heard = Heard(() => { sound.PlayBGM(22); sound.PlayBGM(22); sound.PlaySE(2); sound.PlayBGM(20); });
-		Assert.Equal("[sound] bgm_title loop\n[sound] se_cancel\n[sound] bgm_home loop\n", heard.Replace("\r", ""));
+		string heard = Heard(() => { sound.PlayBGM(22); sound.PlayBGM(22); sound.PlaySE(2); sound.PlayBGM(20); sound.StopSound(); sound.PlayBGM(20); });
+		Assert.Equal("[sound] bgm_title loop\n[sound] se_cancel\n[sound] bgm_home loop\n[sound] bgm_home loop\n", heard.Replace("\r", ""));
 		Assert.Equal("bgm_home", sound.GetComponent<AudioSource>().clip.name);
 	}
 }

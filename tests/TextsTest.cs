@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class TextsTest : GameTest
@@ -29,5 +30,9 @@ public class TextsTest : GameTest
 		}
 		Assert.Equal("タイムストップ", SkillMsg.GetSkillName(2));
 		Assert.Equal("制限時間が止まる", SkillMsg.GetSkillDescription(2));
+
+		// a text ending in a line break
+		TextMsgManager.ReadTextAsset(new TextAsset("LastLine:a//b\n"));
+		Assert.Equal("a\nb", TextMsgManager.GetContent("LastLine"));
 	}
 }

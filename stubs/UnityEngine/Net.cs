@@ -151,6 +151,8 @@ namespace UnityEngine
 			return new AssetBundleCreateRequest(FromBytes(binary));
 		}
 
+		public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return FromBytes(binary); }
+
 		internal static AssetBundle FromBytes(byte[] data)
 		{
 			int n = data.Length;
